@@ -1,0 +1,576 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+
+namespace SharedBlockModelWrapper
+{
+#pragma warning disable 1634, 1691
+
+    public unsafe partial class AttrValue : IDisposable
+    {
+        internal unsafe AttrValueHandle* _ptr;
+
+        /// <summary>
+        /// Runs the native destructor before releasing the memory, because delete frees the storage
+        /// the destructor still works on. A null handle means there is nothing to free, and the
+        /// call does nothing.
+        /// </summary>
+        private void DestroyNative()
+        {
+            AttrValueHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    AttrValueHandle* @class = @this;
+
+                    NativeMethods.AttrValue_destructor(@class);
+
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+        
+        public virtual string GetString()
+        {
+            // These single-argument forms all pass -1 as the int argument of their two-argument
+            // overloads. Changing the default here changes every call that relies on it.
+            return GetString((int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool EqualTo(AttrValue rhs)
+        {
+            return EqualTo(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool NotEqualTo(AttrValue rhs)
+        {
+            return NotEqualTo(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool GreaterThan(AttrValue rhs)
+        {
+            return GreaterThan(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool LessThan(AttrValue rhs)
+        {
+            return LessThan(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool GreaterThanOrEqual(AttrValue rhs)
+        {
+            return GreaterThanOrEqual(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool LessThanOrEqual(AttrValue rhs)
+        {
+            return LessThanOrEqual(rhs, (int)-1);
+        }
+
+
+        /// <summary>
+        /// Native memory is freed only when d is true. With d false this method releases nothing.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                DestroyNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // After an explicit Dispose the native object has already been freed, so finalization
+            // is not needed for this instance.
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public unsafe partial class Attr : IDisposable
+    {
+        internal unsafe AttrHandle* _ptr;
+
+        /// <summary>
+        /// Same order as in AttrValue: destructor first, then delete, and nothing happens for a
+        /// null handle.
+        /// </summary>
+        private void DestroyNative()
+        {
+            AttrHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    AttrHandle* @class = @this;
+
+                    NativeMethods.Attr_destructor(@class);
+
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+        
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool AllowsNull()
+        {
+            // Uses True_Type_NULL as the value type when none is given.
+            return AllowsNull(SharedBlockModelManaged.TrueValueType.True_Type_NULL);
+        }
+
+        /// <summary>
+        /// Each overload in this chain fills in one more default: True_Type_NULL, then 0.0 for
+        /// dNull, then 0 for iNull, then a null TruePCTrueValue pointer. Only the four-argument
+        /// form reaches the native side.
+        /// </summary>
+        public virtual void SetNullValue()
+        {
+            SetNullValue(SharedBlockModelManaged.TrueValueType.True_Type_NULL);
+        }
+
+        public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed)
+        {
+            SetNullValue(nullAllowed, (double)0.0);
+        }
+
+        public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull)
+        {
+            SetNullValue(nullAllowed, dNull, (int)0);
+        }
+
+        public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull, int iNull)
+        {
+            SetNullValue(nullAllowed, dNull, iNull, (SharedBlockModelManaged.TruePCTrueValue*)0);
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                // Does the same work as DestroyNative, so a change to the release steps has to be
+                // made in both places.
+                AttrHandle* @this = _ptr;
+                if ((IntPtr)@this != IntPtr.Zero)
+                {
+                    {
+                        AttrHandle* @class = @this;
+                        NativeMethods.Attr_destructor(@class);
+
+                        NativeMethods.delete((void*)@class);
+                    }
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public unsafe partial class AttrList :  System.Collections.Generic.IEnumerable<Attr>,IDisposable
+    {
+        internal unsafe AttrListHandle* _ptr;
+
+        private void DestroyNative()
+        {
+            AttrListHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    AttrListHandle* @class = @this;
+
+                    NativeMethods.AttrList_destructor(@class);
+
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+        
+        public virtual Attr Get(string name)
+        {
+            // Both Get overloads pass true as the bool argument. Callers who want the other
+            // behaviour must call the two-argument form.
+            return Get(name, (bool)true);
+        }
+
+        public virtual Attr Get(uint n)
+        {
+            return Get(n, (bool)true);
+        }
+
+        public virtual AttrList GetSortedList()
+        {
+            // Passes 255 as the argument of the one-argument overload.
+            return GetSortedList(255);
+        }
+
+        public virtual void Add(Attr attr)
+        {
+            Add(attr, (bool)true);
+        }
+
+
+        /// <summary>
+        /// Each call builds a fresh iterator, so the same list can be walked by several foreach
+        /// loops, one after another or side by side.
+        /// </summary>
+        public virtual System.Collections.Generic.IEnumerator<Attr> GetEnumerator()
+        {
+            return new AttrIterator(this);
+        }
+
+        public virtual System.Collections.IEnumerator GetEnumerator2()
+        {
+            return new AttrIterator(this);
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator2();
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                // Does the same work as DestroyNative, so the two must be kept in step.
+                AttrListHandle* @this = _ptr;
+                if ((IntPtr)@this != IntPtr.Zero)
+                {
+                    {
+                        AttrListHandle* @class = @this;
+                        NativeMethods.AttrList_destructor(@class);
+
+                        NativeMethods.delete((void*)@class);
+                    }
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Enumerates by position through Get(uint). Current is null before the first MoveNext and
+        /// keeps the last item once MoveNext has returned false.
+        /// </summary>
+        public class AttrIterator : System.Collections.Generic.IEnumerator<Attr>
+        {
+
+            private AttrList _attrList;
+
+            private Attr _current;
+
+            private uint _i;
+
+            public AttrIterator(AttrList attrList)
+            {
+                _attrList = attrList;
+            }
+
+            private void DestroyNative()
+            {
+            }
+
+
+            public virtual Attr Current
+            {
+                get
+                {
+                    return _current;
+                }
+            }
+
+            object System.Collections.IEnumerator.Current
+            {
+                get
+                {
+                    return _current;
+                }
+            }
+
+            [return: MarshalAs(UnmanagedType.U1)]
+            public virtual bool MoveNext()
+            {
+                bool ret;
+                // The index is read before it is advanced, so with AttributeCount 3 the calls
+                // yield Get(0), Get(1), Get(2) and then false. AttributeCount is read again on
+                // every call, so a list that changes during iteration changes where it stops.
+                uint i = _i;
+                if (i < _attrList.AttributeCount)
+                {
+                    uint i1 = i;
+                    _i = i + 1;
+                    _current = _attrList.Get(i1);
+                    ret = true;
+                }
+                else
+                {
+                    ret = false;
+                }
+                return ret;
+            }
+
+            public virtual void Reset()
+            {
+                // Iteration cannot be restarted; call GetEnumerator again, which starts a new
+                // iterator at position 0.
+                throw new System.NotSupportedException();
+            }
+
+            /// <summary>
+            /// The iterator holds no native object of its own. Disposing it frees neither the list
+            /// nor the Attr last returned.
+            /// </summary>
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+            {
+            }
+
+            public void Dispose()
+            {
+                Dispose(true);
+                GC.SuppressFinalize(this);
+            }
+        }
+    };
+
+    public unsafe class Index : IDisposable
+    {
+        internal unsafe IndexHandle* _ptr;
+
+        /// <summary>
+        /// Uses dest_Index rather than a name ending in _destructor, but follows the same order:
+        /// destructor, then delete.
+        /// </summary>
+        private void DestroyNative()
+        {
+            IndexHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    IndexHandle* @class = @this;
+
+                    NativeMethods.dest_Index(@class);
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+
+        internal Index op_Assign(Index rhs)
+        {
+            return this;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal bool op_Equality(Index rhs)
+        {
+            bool ret = false;
+            return ret;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal bool op_Inequality(Index rhs)
+        {
+            bool ret = false;
+            return ret;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                DestroyNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public unsafe partial class AttrValueList : IDisposable
+    {
+        internal unsafe AttrValueListHandle* _ptr;
+
+        private void DestroyNative()
+        {
+            AttrValueListHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    AttrValueListHandle* @class = @this;
+                    NativeMethods.AttrValueList_destructor(@class);
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+        
+        /// <summary>
+        /// Passes true as the bool argument of the three-argument overload.
+        /// </summary>
+        public virtual AttrValue Get(Attr attr, Index index)
+        {
+            return Get(attr, index, (bool)true);
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                // Does the same work as DestroyNative, so the two must be kept in step.
+                AttrValueListHandle* @this = _ptr;
+                if ((IntPtr)@this != IntPtr.Zero)
+                {
+                    {
+                        AttrValueListHandle* @class = @this;
+                        NativeMethods.AttrValueList_destructor(@class);
+
+                        NativeMethods.delete((void*)@class);
+                    }
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public unsafe class IndexIterator : IDisposable
+    {
+        internal unsafe IndexIteratorHandle* _ptr;
+
+        /// <summary>
+        /// Frees through IIndex_destructor and then delete, and does nothing for a null handle.
+        /// </summary>
+        private void DestroyNative()
+        {
+            IndexIteratorHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    IndexIteratorHandle* @class = @this;
+                    NativeMethods.IIndex_destructor(@class);
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                DestroyNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public unsafe class ColumnIndexIterator : IDisposable
+    {
+        internal unsafe ColumnIndexIteratorHandle* _ptr;
+
+        /// <summary>
+        /// Frees through ColumnIIndex_destructor and then delete, and does nothing for a null
+        /// handle.
+        /// </summary>
+        private void DestroyNative()
+        {
+            ColumnIndexIteratorHandle* @this = _ptr;
+            if ((IntPtr)@this != IntPtr.Zero)
+            {
+                {
+                    ColumnIndexIteratorHandle* @class = @this;
+
+                    NativeMethods.ColumnIIndex_destructor(@class);
+
+                    NativeMethods.delete((void*)@class);
+                }
+            }
+        }
+        
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                DestroyNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public abstract unsafe partial class SharedBlockModelWrapperWrapper : IDisposable
+    {
+        /// <summary>
+        /// Native proxy for this instance, exposed inside the assembly through GetProxy.
+        /// </summary>
+        private unsafe SharedBlockModelWrapperProxy* _proxy;
+
+        /// <summary>
+        /// Derived classes supply the application side: choosing, creating or loading,
+        /// initialising, closing and auditing a model.
+        /// </summary>
+        public abstract string getModelToLoadFromUser();
+
+        public abstract void createOrLoadModel();
+
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public abstract bool isFunctionAllowedForModelType(SharedBlockModelManaged.ModelArchitectureT modelType);
+
+        public abstract void initialiseNewModel();
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public abstract bool closeModel();
+
+        public abstract void addFunctionNamesToAudit(string auditID);
+
+        internal unsafe SharedBlockModelWrapperProxy* GetProxy()
+        {
+            return _proxy;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        {
+            if (d)
+            {
+                DestroyNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+    }
+
+}

@@ -1,0 +1,5 @@
+using SharedUtilitiesManaged;
+
+namespace SharedBlockModelWrapper
+{
+}
