@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Microsoft.VisualC;
 
 namespace SharedBlockModelWrapper
 {
@@ -10,6 +9,15 @@ namespace SharedBlockModelWrapper
     public unsafe partial class AttrValue : IDisposable
     {
         internal unsafe AttrValueHandle* _ptr;
+
+        /// <summary>
+        /// Takes ownership of the engine's handle: Dispose frees it, so it must not be freed
+        /// anywhere else.
+        /// </summary>
+        public unsafe AttrValue(AttrValueHandle* handle)
+        {
+            _ptr = handle;
+        }
 
         /// <summary>
         /// Runs the native destructor before releasing the memory, because delete frees the storage
@@ -27,6 +35,7 @@ namespace SharedBlockModelWrapper
                     NativeMethods.AttrValue_destructor(@class);
 
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -38,10 +47,27 @@ namespace SharedBlockModelWrapper
             return GetString((int)-1);
         }
 
+        /// <summary>
+        /// Text as it is; a number in general form for -1 decimals, else with that many decimals.
+        /// </summary>
+        public virtual unsafe string GetString(int decimals)
+        {
+            return NativeMethods.AttrValue_GetString(_ptr, decimals);
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool EqualTo(AttrValue rhs)
         {
             return EqualTo(rhs, (int)-1);
+        }
+
+        /// <summary>
+        /// Numbers are compared after rounding to decimals (exactly for -1), text ordinally.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool EqualTo(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) == 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -51,9 +77,21 @@ namespace SharedBlockModelWrapper
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool NotEqualTo(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) != 0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool GreaterThan(AttrValue rhs)
         {
             return GreaterThan(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool GreaterThan(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) > 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -63,15 +101,33 @@ namespace SharedBlockModelWrapper
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool LessThan(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) < 0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool GreaterThanOrEqual(AttrValue rhs)
         {
             return GreaterThanOrEqual(rhs, (int)-1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool GreaterThanOrEqual(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) >= 0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool LessThanOrEqual(AttrValue rhs)
         {
             return LessThanOrEqual(rhs, (int)-1);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool LessThanOrEqual(AttrValue rhs, int decimals)
+        {
+            return NativeMethods.AttrValue_Compare(_ptr, rhs._ptr, decimals) <= 0;
         }
 
 
@@ -100,6 +156,15 @@ namespace SharedBlockModelWrapper
         internal unsafe AttrHandle* _ptr;
 
         /// <summary>
+        /// Takes ownership of the engine's handle: Dispose frees it, so it must not be freed
+        /// anywhere else.
+        /// </summary>
+        public unsafe Attr(AttrHandle* handle)
+        {
+            _ptr = handle;
+        }
+
+        /// <summary>
         /// Same order as in AttrValue: destructor first, then delete, and nothing happens for a
         /// null handle.
         /// </summary>
@@ -114,6 +179,7 @@ namespace SharedBlockModelWrapper
                     NativeMethods.Attr_destructor(@class);
 
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -123,6 +189,16 @@ namespace SharedBlockModelWrapper
         {
             // Uses True_Type_NULL as the value type when none is given.
             return AllowsNull(SharedBlockModelManaged.TrueValueType.True_Type_NULL);
+        }
+
+        /// <summary>
+        /// True when the attribute allows null and type is True_Type_NULL or the type null is
+        /// allowed for.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool AllowsNull(SharedBlockModelManaged.TrueValueType type)
+        {
+            return NativeMethods.Attr_AllowsNull(_ptr, (int)type);
         }
 
         /// <summary>
@@ -150,6 +226,12 @@ namespace SharedBlockModelWrapper
             SetNullValue(nullAllowed, dNull, iNull, (SharedBlockModelManaged.TruePCTrueValue*)0);
         }
 
+        public virtual unsafe void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull, int iNull,
+            SharedBlockModelManaged.TruePCTrueValue* pcNull)
+        {
+            NativeMethods.Attr_SetNullValue(_ptr, (int)nullAllowed, dNull, iNull, pcNull);
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
         {
             if (d)
@@ -164,6 +246,7 @@ namespace SharedBlockModelWrapper
                         NativeMethods.Attr_destructor(@class);
 
                         NativeMethods.delete((void*)@class);
+                        _ptr = null;
                     }
                 }
             }
@@ -180,6 +263,15 @@ namespace SharedBlockModelWrapper
     {
         internal unsafe AttrListHandle* _ptr;
 
+        /// <summary>
+        /// Takes ownership of the engine's handle: Dispose frees it, so it must not be freed
+        /// anywhere else.
+        /// </summary>
+        public unsafe AttrList(AttrListHandle* handle)
+        {
+            _ptr = handle;
+        }
+
         private void DestroyNative()
         {
             AttrListHandle* @this = _ptr;
@@ -191,6 +283,7 @@ namespace SharedBlockModelWrapper
                     NativeMethods.AttrList_destructor(@class);
 
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -202,9 +295,27 @@ namespace SharedBlockModelWrapper
             return Get(name, (bool)true);
         }
 
+        /// <summary>
+        /// A copy of the attribute called name, or null when the list has none.
+        /// </summary>
+        public virtual unsafe Attr Get(string name, bool option)
+        {
+            AttrHandle* attr = NativeMethods.AttrList_Get(_ptr, name, option);
+            return attr == null ? null : new Attr(attr);
+        }
+
         public virtual Attr Get(uint n)
         {
             return Get(n, (bool)true);
+        }
+
+        /// <summary>
+        /// A copy of the attribute at position n, or null past the end.
+        /// </summary>
+        public virtual unsafe Attr Get(uint n, bool option)
+        {
+            AttrHandle* attr = NativeMethods.AttrList_Get(_ptr, n, option);
+            return attr == null ? null : new Attr(attr);
         }
 
         public virtual AttrList GetSortedList()
@@ -213,9 +324,31 @@ namespace SharedBlockModelWrapper
             return GetSortedList(255);
         }
 
+        /// <summary>
+        /// A new list: in the order added for BM_SORT_ATTS_USER_DEFINED, else alphabetical.
+        /// </summary>
+        public virtual unsafe AttrList GetSortedList(int sortType)
+        {
+            AttrListHandle* list = NativeMethods.AttrList_GetSortedList(_ptr, sortType);
+            return list == null ? null : new AttrList(list);
+        }
+
         public virtual void Add(Attr attr)
         {
             Add(attr, (bool)true);
+        }
+
+        /// <summary>
+        /// Adds a copy of attr, so the caller still owns attr.
+        /// </summary>
+        public virtual unsafe void Add(Attr attr, bool option)
+        {
+            NativeMethods.AttrList_Add(_ptr, attr._ptr, option);
+        }
+
+        public virtual unsafe uint AttributeCount
+        {
+            get { return NativeMethods.AttrList_Count(_ptr); }
         }
 
 
@@ -251,6 +384,7 @@ namespace SharedBlockModelWrapper
                         NativeMethods.AttrList_destructor(@class);
 
                         NativeMethods.delete((void*)@class);
+                        _ptr = null;
                     }
                 }
             }
@@ -351,6 +485,15 @@ namespace SharedBlockModelWrapper
         internal unsafe IndexHandle* _ptr;
 
         /// <summary>
+        /// Takes ownership of the engine's handle: Dispose frees it, so it must not be freed
+        /// anywhere else.
+        /// </summary>
+        public unsafe Index(IndexHandle* handle)
+        {
+            _ptr = handle;
+        }
+
+        /// <summary>
         /// Uses dest_Index rather than a name ending in _destructor, but follows the same order:
         /// destructor, then delete.
         /// </summary>
@@ -364,6 +507,7 @@ namespace SharedBlockModelWrapper
 
                     NativeMethods.dest_Index(@class);
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -406,6 +550,15 @@ namespace SharedBlockModelWrapper
     {
         internal unsafe AttrValueListHandle* _ptr;
 
+        /// <summary>
+        /// Takes ownership of the engine's handle: Dispose frees it, so it must not be freed
+        /// anywhere else.
+        /// </summary>
+        public unsafe AttrValueList(AttrValueListHandle* handle)
+        {
+            _ptr = handle;
+        }
+
         private void DestroyNative()
         {
             AttrValueListHandle* @this = _ptr;
@@ -415,6 +568,7 @@ namespace SharedBlockModelWrapper
                     AttrValueListHandle* @class = @this;
                     NativeMethods.AttrValueList_destructor(@class);
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -425,6 +579,16 @@ namespace SharedBlockModelWrapper
         public virtual AttrValue Get(Attr attr, Index index)
         {
             return Get(attr, index, (bool)true);
+        }
+
+        /// <summary>
+        /// A copy of the value set for attr at index. With none set: the attribute's null value when
+        /// useNullValue is true and the attribute allows null, else null.
+        /// </summary>
+        public virtual unsafe AttrValue Get(Attr attr, Index index, bool useNullValue)
+        {
+            AttrValueHandle* value = NativeMethods.AttrValueList_Get(_ptr, attr._ptr, index._ptr, useNullValue);
+            return value == null ? null : new AttrValue(value);
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
@@ -440,6 +604,7 @@ namespace SharedBlockModelWrapper
                         NativeMethods.AttrValueList_destructor(@class);
 
                         NativeMethods.delete((void*)@class);
+                        _ptr = null;
                     }
                 }
             }
@@ -555,6 +720,28 @@ namespace SharedBlockModelWrapper
         internal unsafe SharedBlockModelWrapperProxy* GetProxy()
         {
             return _proxy;
+        }
+
+        /// <summary>
+        /// Creates the native proxy through which the engine reaches this host object.
+        /// </summary>
+        protected unsafe SharedBlockModelWrapperWrapper()
+        {
+            _proxy = Module1.NewProxy((SharedBlockModelWrapperProxy*)Module1.@new(sizeof(SharedBlockModelWrapperProxy)), this);
+        }
+
+        /// <summary>
+        /// Releases the proxy once: its destructor, then delete. The cleared pointer makes a second
+        /// call do nothing.
+        /// </summary>
+        private unsafe void DestroyNative()
+        {
+            if (_proxy != null)
+            {
+                Module1.DeleteProxy(_proxy);
+                Module1.delete(_proxy);
+                _proxy = null;
+            }
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)

@@ -16,6 +16,37 @@ namespace SharedBlockModelWrapper
         /// </summary>
         internal unsafe global::BlockModelReblock* _ptr;
 
+        public unsafe BlockModelReblock()
+        {
+            // Allocation and the constructor call are separate steps, as in ConstraintQueue(), so a
+            // throw from the constructor can still free the raw block.
+            global::BlockModelReblock* obj = (global::BlockModelReblock*)Module1.@new(sizeof(global::BlockModelReblock));
+            bool ownMem = false;
+            global::BlockModelReblock* ret;
+            try
+            {
+                if (obj != null)
+                {
+                    ret = Module1.BlockModelReblock__(obj);
+                    ownMem = true;
+                }
+                else
+                {
+                    ret = null;
+                    ownMem = true;
+                }
+            }
+            finally
+            {
+                if (!ownMem)
+                {
+                    Module1.delete(obj);
+                }
+            }
+
+            _ptr = ret;
+        }
+
         private unsafe void DeleteNative()
         {
             global::BlockModelReblock* obj = _ptr;
@@ -131,6 +162,18 @@ namespace SharedBlockModelWrapper
             double densityReplacement)
         {
             AddAttribute(name, weightBy, densityValue, average, replacement, densityReplacement, "");
+        }
+
+        /// <summary>
+        /// Add an attribute to report (with densities)  for whole model, under the given column
+        /// heading.
+        /// </summary>
+        public unsafe void AddAttribute(string name, BmReportAttributeWeight weightBy,
+            string densityValue, BmReportAttributeCalculation average, double replacement,
+            double densityReplacement, string heading)
+        {
+            Module1.AddAttribute(_ptr, name, (int)weightBy, densityValue, (int)average, replacement,
+                densityReplacement, heading);
         }
 
         /// <summary>

@@ -15,6 +15,38 @@ namespace SharedBlockModelWrapper
         /// </summary>
         internal unsafe global::BlockModelReportParameters* _ptr;
 
+        public unsafe BlockModelReportParameters()
+        {
+            // Allocation and the constructor call are separate steps, as in ConstraintQueue(), so a
+            // throw from the constructor can still free the raw block.
+            global::BlockModelReportParameters* obj =
+                (global::BlockModelReportParameters*)Module1.@new(sizeof(global::BlockModelReportParameters));
+            bool ownMem = false;
+            global::BlockModelReportParameters* ret;
+            try
+            {
+                if (obj != null)
+                {
+                    ret = Module1.BlockModelReportParameters__(obj);
+                    ownMem = true;
+                }
+                else
+                {
+                    ret = null;
+                    ownMem = true;
+                }
+            }
+            finally
+            {
+                if (!ownMem)
+                {
+                    Module1.delete(obj);
+                }
+            }
+
+            _ptr = ret;
+        }
+
         private unsafe void DeleteNative()
         {
             global::BlockModelReportParameters* objPtr = _ptr;
@@ -117,6 +149,18 @@ namespace SharedBlockModelWrapper
         }
 
         /// <summary>
+        /// Adds report attribute (see  table) , heading is empty, and groups must not be empty
+        /// if calculation type is CALCULATION_AVERAGE or CALCULATION_AVER_HEAD.
+        /// </summary>
+        public unsafe void AddReportAttribute(string name, BmReportAttributeWeight weight, string densityValue,
+            BmReportAttributeCalculation average, double replacement, double densityReplacement, bool option)
+        {
+            // The enums are passed by numeric value.
+            Module1.AddReportAttribute(_ptr, name, (int)weight, densityValue, (int)average, replacement,
+                densityReplacement, option);
+        }
+
+        /// <summary>
         /// Add an atrribute that is computed from the value of a different attribute via a
         /// expression. The expression attribute is the only attribute evaluated, so so for example
         /// the following throws an error 'x = tag*tag' but 'x=tag+tag' works (assuming the tag
@@ -126,6 +170,11 @@ namespace SharedBlockModelWrapper
         {
             // The final flag is true, matching every other attribute shortcut in this class.
             AddCalculatedReportAttribute(name, expression, true);
+        }
+
+        public unsafe void AddCalculatedReportAttribute(string name, string expression, bool option)
+        {
+            Module1.AddCalculatedReportAttribute(_ptr, name, expression, option);
         }
 
         /// <summary>
@@ -146,6 +195,12 @@ namespace SharedBlockModelWrapper
             BmReportAttributeCalculation average)
         {
             AddReportIKAttribute(name, low_cutoff, high_cutoff, average, true);
+        }
+
+        public unsafe void AddReportIKAttribute(string name, double low_cutoff, double high_cutoff,
+            BmReportAttributeCalculation average, bool option)
+        {
+            Module1.AddReportIKAttribute(_ptr, name, low_cutoff, high_cutoff, (int)average, option);
         }
 
         /// <summary>
@@ -170,6 +225,12 @@ namespace SharedBlockModelWrapper
             SetSolidGeometryGrouping(fileName, objectRange, usePartialPercentages, precision, "");
         }
 
+        public unsafe void SetSolidGeometryGrouping(string fileName, string objectRange, bool usePartialPercentages,
+            int precision, string label)
+        {
+            Module1.SetSolidGeometryGrouping(_ptr, fileName, objectRange, usePartialPercentages, precision, label);
+        }
+
         /// <summary>
         /// Set the geometry grouping to be a string grouping.
         /// </summary>
@@ -192,6 +253,13 @@ namespace SharedBlockModelWrapper
         {
             SetStringGeometryGrouping(fileName, stringRange, direction, low_bound, high_bound,
                 usePartialPercentages, precision, "");
+        }
+
+        public unsafe void SetStringGeometryGrouping(string fileName, string stringRange, SharedUtilities.AxisT direction,
+            string low_bound, string high_bound, bool usePartialPercentages, int precision, string label)
+        {
+            Module1.SetStringGeometryGrouping(_ptr, fileName, stringRange, direction, low_bound, high_bound,
+                usePartialPercentages, precision, label);
         }
 
         /// <summary>
@@ -223,6 +291,15 @@ namespace SharedBlockModelWrapper
                 botTrisolationNumber, boundaryStringFile, boundaryStringRange, usePartialPercentages, precision, "");
         }
 
+        public unsafe void SetBetweenDTMGeometryGrouping(string topFile, int topObjectNumber, int topTrisolationNumber,
+            string bottomFile, int botObjectNumber, int botTrisolationNumber, string boundaryStringFile,
+            string boundaryStringRange, bool usePartialPercentages, int precision, string label)
+        {
+            Module1.SetBetweenDTMGeometryGrouping(_ptr, topFile, topObjectNumber, topTrisolationNumber, bottomFile,
+                botObjectNumber, botTrisolationNumber, boundaryStringFile, boundaryStringRange,
+                usePartialPercentages, precision, label);
+        }
+
         public unsafe void SetDratatoIKMethod(bool dratatoIK)
         {
             Module1.dhz(_ptr, dratatoIK);
@@ -240,6 +317,12 @@ namespace SharedBlockModelWrapper
             // usePartialPercentages as false.
             AddMultiPercentageReportAttribute(category, columnLabel, gradeAttribute,
                 BmReportAttributeCalculation.CALCULATION_AVERAGE);
+        }
+
+        public unsafe void AddMultiPercentageReportAttribute(string category, string columnLabel, string gradeAttribute,
+            BmReportAttributeCalculation average)
+        {
+            Module1.AddMultiPercentageReportAttribute(_ptr, category, columnLabel, gradeAttribute, (int)average);
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
-using Synelin.NET.Modelling;
 using SharedBlockModel;
 using Shared.UI;
-using SharedUtilities.UI;
 
 namespace SharedBlockModelWrapper
 {
@@ -21,6 +19,8 @@ namespace SharedBlockModelWrapper
         /// default calling convention.
         /// </summary>
         [DllImport("BlockModel.dll", CallingConvention = CallingConvention.StdCall)] private static extern unsafe void bmSetAppUtilitiesWrapper(SharedUtilities.SharedUtilitiesWrapper* wrapper);
+        [DllImport("BlockModel.dll")] private static extern void LoadPluginsNative();
+        [DllImport("BlockModel.dll")] private static extern void InitPluginsNative();
 
         private static bool isInitialised = false;
         public static void EnsurePluginsLoaded() { LoadPluginsNative(); }
@@ -50,7 +50,7 @@ namespace SharedBlockModelWrapper
             
         public static unsafe void SetSharedUtilitiesWrapper(SharedUtilitiesWrapper wrapper)
         {
-            bmSetAppUtilitiesWrapper((SharedUtilities.SharedUtilitiesWrapper*) wrapper.ProxyObj);
+            bmSetAppUtilitiesWrapper((SharedUtilities.SharedUtilitiesWrapper*) wrapper.GetProxy());
         }
 
         /// <summary>
@@ -73,6 +73,15 @@ namespace SharedBlockModelWrapper
         public static bool SaveModel(Model3 model, String modelName, SharedBlockModelManaged.BmSaveModelType outputType, [MarshalAs(UnmanagedType.U1)] bool forceSave, [MarshalAs(UnmanagedType.U1)] bool quietly)
         {
             return SaveModel(model, modelName, outputType, forceSave, quietly, null);
+        }
+
+        /// <summary>
+        /// Saves the model under modelName in the given format; the engine answers whether it saved.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool SaveModel(Model3 model, String modelName, SharedBlockModelManaged.BmSaveModelType outputType, [MarshalAs(UnmanagedType.U1)] bool forceSave, [MarshalAs(UnmanagedType.U1)] bool quietly, String description)
+        {
+            return Module1.SaveModel(model, modelName, (SharedBlockModel.BmSaveModelType)outputType, forceSave, quietly, description);
         }
     
     }

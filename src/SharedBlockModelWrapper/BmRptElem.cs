@@ -33,6 +33,20 @@ namespace SharedBlockModelWrapper
             return GetAttributeValue(@params, attIndex, "");
         }
 
+        /// <summary>
+        /// Gets the text of the attribute at attIndex in the column under heading; "" is the
+        /// attribute's own column.
+        /// </summary>
+        public unsafe string GetStringAttributeValue(BlockModelReportParameters @params, ulong attIndex, string heading)
+        {
+            return Module1.GetStringAttributeValue(_ptr, @params._ptr, attIndex, heading);
+        }
+
+        public unsafe double GetAttributeValue(BlockModelReportParameters @params, ulong attIndex, string heading)
+        {
+            return Module1.GetAttributeValue(_ptr, @params._ptr, attIndex, heading);
+        }
+
         /// Set display group range. Must be a string group type to succeed.
         public unsafe void SetGroupRange(double rng_low, double rng_high)
         {
@@ -82,6 +96,19 @@ namespace SharedBlockModelWrapper
         public double GetStringWeighting(ulong attIndex, string @string)
         {
             return GetStringWeighting(attIndex, @string, "");
+        }
+
+        public unsafe List<string> GetStringList(ulong attIndex, string heading)
+        {
+            return Module1.GetStringList(_ptr, attIndex, heading);
+        }
+
+        /// <summary>
+        /// Returns the weighting of one string group value.
+        /// </summary>
+        public unsafe double GetStringWeighting(ulong attIndex, string @string, string heading)
+        {
+            return Module1.GetStringWeighting(_ptr, attIndex, @string, heading);
         }
 
 

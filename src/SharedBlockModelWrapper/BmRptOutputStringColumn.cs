@@ -3,13 +3,19 @@ using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
 using Microsoft.Win32.SafeHandles;
-using Synelin.NET.Utilities;
 using SharedBlockModel;
 
 namespace SharedBlockModelWrapper
 {
     public class BmRptOutputStringColumn : BmRptOutputColumn
     {
+        /// <summary>
+        /// Borrows the engine's column, as the base class does.
+        /// </summary>
+        public unsafe BmRptOutputStringColumn(global::BmRptOutputColumn* ptr) : base(ptr)
+        {
+        }
+
         /// <summary>
         /// Runs only if Dispose was never called explicitly, and passes false so no other managed
         /// objects are touched.

@@ -98,6 +98,15 @@ namespace SharedBlockModelWrapper
         }
 
         /// <summary>
+        /// Create a named Block Model Constraint from things in constraint queue; null when the
+        /// model is null or the queue holds no constraint.
+        /// </summary>
+        public unsafe Image3 CreateConstraint(Model3 model, string name)
+        {
+            return Module1.CreateConstraint(_ptr, model, name);
+        }
+
+        /// <summary>
         /// Tugging the edges of constrained models provides full-height stepouts following constraint
         /// at the edges of the model for cases where you need full edges to triangulations. If  true
         /// and it is expanding then blocks that were not out, but are partially in are expanded.
@@ -142,6 +151,15 @@ namespace SharedBlockModelWrapper
         }
 
         /// <summary>
+        /// Add a DTM (triangulation) constraint: blocks above or below it.
+        /// </summary>
+        public unsafe void AddDTMConstraint(bool above, string location, string idRange, string objectId,
+            string trisolId)
+        {
+            Module1.AddDTMConstraint(_ptr, above, location, idRange, objectId, trisolId);
+        }
+
+        /// <summary>
         /// Add a solid (triangulated or wireframe) constraint.
         /// </summary>
         public void AddSolidConstraint(bool inside, string location)
@@ -161,6 +179,12 @@ namespace SharedBlockModelWrapper
         public void AddSolidConstraint(bool inside, string location, string idRange, string objectId)
         {
             AddSolidConstraint(inside, location, idRange, objectId, "");
+        }
+
+        public unsafe void AddSolidConstraint(bool inside, string location, string idRange, string objectId,
+            string trisolId)
+        {
+            Module1.AddSolidConstraint(_ptr, inside, location, idRange, objectId, trisolId);
         }
 
         /// <summary>
@@ -200,6 +224,14 @@ namespace SharedBlockModelWrapper
             string objectId, string trisolId, string lowBound)
         {
             AddExtendedStringConstraint(inside, location, axis, idRange, objectId, trisolId, lowBound, "");
+        }
+
+        public unsafe void AddExtendedStringConstraint(bool inside, string location, AxisT axis, string idRange,
+            string objectId, string trisolId, string lowBound, string highBound)
+        {
+            // Cast by numeric value, as in AddPlaneConstraint.
+            Module1.AddExtendedStringConstraint(_ptr, inside, location, (SharedUtilities.AxisT)axis, idRange,
+                objectId, trisolId, lowBound, highBound);
         }
     }
 }

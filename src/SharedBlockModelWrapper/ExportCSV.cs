@@ -7,6 +7,13 @@ namespace SharedBlockModelWrapper
 	public class ExportCSV : IDisposable
 	{
 		internal unsafe SharedBlockModel.ExportCSV* _ptr;
+		/// <summary>
+		/// Borrows the engine's object: Dispose frees nothing, so it must outlive this wrapper.
+		/// </summary>
+		public unsafe ExportCSV(SharedBlockModel.ExportCSV* ptr)
+		{
+			_ptr = ptr;
+		}
 		private unsafe void ReleaseNative()
 		{
 			_ptr = null;

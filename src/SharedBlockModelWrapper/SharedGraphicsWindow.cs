@@ -26,6 +26,28 @@ namespace SharedBlockModelWrapper
         }
 
         /// <summary>
+        /// Creates the native proxy through which the engine reaches this host object.
+        /// </summary>
+        protected unsafe SharedGraphicsWindow()
+        {
+            _proxy = Module1.NewProxy((SharedGraphicsWindowProxy*)Module1.@new(sizeof(SharedGraphicsWindowProxy)), this);
+        }
+
+        /// <summary>
+        /// Releases the proxy once: its destructor, then delete. The cleared pointer makes a second
+        /// call do nothing.
+        /// </summary>
+        private unsafe void ReleaseProxy()
+        {
+            if (_proxy != null)
+            {
+                Module1.DeleteProxy(_proxy);
+                Module1.delete(_proxy);
+                _proxy = null;
+            }
+        }
+
+        /// <summary>
         /// Possible modes of highlighting.
         /// </summary>
         public enum HighlightMode
@@ -210,6 +232,28 @@ namespace SharedBlockModelWrapper
         internal unsafe SharedWorldProxy* GetProxy()
         {
             return _proxy;
+        }
+
+        /// <summary>
+        /// Creates the native proxy through which the engine reaches this host object.
+        /// </summary>
+        protected unsafe SharedWorld()
+        {
+            _proxy = Module1.NewProxy((SharedWorldProxy*)Module1.@new(sizeof(SharedWorldProxy)), this);
+        }
+
+        /// <summary>
+        /// Releases the proxy once: its destructor, then delete. The cleared pointer makes a second
+        /// call do nothing.
+        /// </summary>
+        private unsafe void ReleaseProxy()
+        {
+            if (_proxy != null)
+            {
+                Module1.DeleteProxy(_proxy);
+                Module1.delete(_proxy);
+                _proxy = null;
+            }
         }
 
         /// <summary>
