@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.InteropServices;
 using SharedBlockModelManaged;
 using SharedUtilitiesManaged;
 
@@ -27,12 +26,11 @@ namespace SharedBlockModelWrapper.Example
         }
 
         /// <summary>
-        /// The engine holds the host's proxy, and the proxy still holds the host: each proxy's first
-        /// field is its GCHandle to the host.
+        /// The engine holds the host's proxy, and the proxy still holds the host.
         /// </summary>
         private static bool HoldsLiveProxy(void* registered, void* proxy, object host)
         {
-            return registered == proxy && GCHandle.FromIntPtr(*(IntPtr*)proxy).Target == host;
+            return registered == proxy && Module1.ProxyHost(proxy) == host;
         }
 
         private static void HostServices()

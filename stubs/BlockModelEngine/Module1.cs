@@ -38,6 +38,12 @@ public static unsafe class Module1
         GCHandle.FromIntPtr(*(IntPtr*)proxy).Free();
     }
 
+    /// <summary>The host object that a proxy stands for.</summary>
+    public static object ProxyHost(void* proxy)
+    {
+        return GCHandle.FromIntPtr(*(IntPtr*)proxy).Target;
+    }
+
     /// <summary>
     /// Creates the file, empty, unless the model or name is missing, the type is INVALID, or the
     /// file exists and the save is not forced.

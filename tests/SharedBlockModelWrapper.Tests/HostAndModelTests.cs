@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using SharedBlockModelManaged;
 using SharedBlockModelWrapper.Example;
 using Xunit;
@@ -9,12 +8,6 @@ namespace SharedBlockModelWrapper.Tests
 {
     public unsafe class HostAndModelTests
     {
-        private static object Host(void* proxy)
-        {
-            // Each proxy's first field is its GCHandle to the host.
-            return GCHandle.FromIntPtr(*(IntPtr*)proxy).Target;
-        }
-
         [Fact]
         public void RegisteredHostsHandTheEngineLiveProxiesAndASecondDisposeIsHarmless()
         {
@@ -28,9 +21,9 @@ namespace SharedBlockModelWrapper.Tests
             BlockModelling.SetSharedUtilitiesWrapper(utilities);
 
             Assert.Equal(1, NativeMethods.bmPluginsStarted());
-            Assert.Same(model, Host(NativeMethods.bmGetBlockModelWrapper()));
-            Assert.Same(ui, Host(NativeMethods.bmGetAppUtils()));
-            Assert.Same(utilities, Host(NativeMethods.bmGetAppUtilitiesWrapper()));
+            Assert.Same(model, Module1.ProxyHost(NativeMethods.bmGetBlockModelWrapper()));
+            Assert.Same(ui, Module1.ProxyHost(NativeMethods.bmGetAppUtils()));
+            Assert.Same(utilities, Module1.ProxyHost(NativeMethods.bmGetAppUtilitiesWrapper()));
             Assert.False(utilities.AreDataPluginsLicenced());
 
             foreach (IDisposable host in new IDisposable[] { model, ui, utilities, model, ui, utilities })
