@@ -633,6 +633,7 @@ namespace SharedBlockModelWrapper
                     IndexIteratorHandle* @class = @this;
                     NativeMethods.IIndex_destructor(@class);
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }
@@ -671,6 +672,7 @@ namespace SharedBlockModelWrapper
                     NativeMethods.ColumnIIndex_destructor(@class);
 
                     NativeMethods.delete((void*)@class);
+                    _ptr = null;
                 }
             }
         }

@@ -37,7 +37,7 @@ namespace SharedBlockModelWrapper
 		{
 			var ptr = _ptr;
 			if (ptr != null) {
-				Module1.__DeleteArray(ptr);
+				Module1.BlockModelReport_destructor(ptr);
 				Module1.delete((void*)ptr);
 			}
 		}
@@ -49,7 +49,7 @@ namespace SharedBlockModelWrapper
 			if (d) {
 				var ptr = _ptr;
 				if (ptr != null) {
-					Module1.__DeleteArray(ptr);
+					Module1.BlockModelReport_destructor(ptr);
 					Module1.delete((void*)ptr);
 					// Cleared so that a second Dispose call deletes nothing.
 					_ptr = null;

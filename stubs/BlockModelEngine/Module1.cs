@@ -242,8 +242,9 @@ public static unsafe class Module1
         return report;
     }
 
-    public static void __DeleteArray(global::BlockModelReport* report)
+    public static void BlockModelReport_destructor(global::BlockModelReport* report)
     {
+        // The report owns nothing here: its parameters belong to their own wrapper.
     }
 
     public static int GenerateReport(global::BlockModelReport* report)
