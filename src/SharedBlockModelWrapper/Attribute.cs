@@ -26,17 +26,13 @@ namespace SharedBlockModelWrapper
         /// </summary>
         private void DestroyNative()
         {
-            AttrValueHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            AttrValueHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    AttrValueHandle* @class = @this;
+                NativeMethods.AttrValue_destructor(obj);
 
-                    NativeMethods.AttrValue_destructor(@class);
-
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
         
@@ -170,17 +166,13 @@ namespace SharedBlockModelWrapper
         /// </summary>
         private void DestroyNative()
         {
-            AttrHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            AttrHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    AttrHandle* @class = @this;
+                NativeMethods.Attr_destructor(obj);
 
-                    NativeMethods.Attr_destructor(@class);
-
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
         
@@ -238,16 +230,13 @@ namespace SharedBlockModelWrapper
             {
                 // Does the same work as DestroyNative, so a change to the release steps has to be
                 // made in both places.
-                AttrHandle* @this = _ptr;
-                if ((IntPtr)@this != IntPtr.Zero)
+                AttrHandle* obj = _ptr;
+                if (obj != null)
                 {
-                    {
-                        AttrHandle* @class = @this;
-                        NativeMethods.Attr_destructor(@class);
+                    NativeMethods.Attr_destructor(obj);
 
-                        NativeMethods.delete((void*)@class);
-                        _ptr = null;
-                    }
+                    NativeMethods.delete(obj);
+                    _ptr = null;
                 }
             }
         }
@@ -274,17 +263,13 @@ namespace SharedBlockModelWrapper
 
         private void DestroyNative()
         {
-            AttrListHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            AttrListHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    AttrListHandle* @class = @this;
+                NativeMethods.AttrList_destructor(obj);
 
-                    NativeMethods.AttrList_destructor(@class);
-
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
         
@@ -376,16 +361,13 @@ namespace SharedBlockModelWrapper
             if (d)
             {
                 // Does the same work as DestroyNative, so the two must be kept in step.
-                AttrListHandle* @this = _ptr;
-                if ((IntPtr)@this != IntPtr.Zero)
+                AttrListHandle* obj = _ptr;
+                if (obj != null)
                 {
-                    {
-                        AttrListHandle* @class = @this;
-                        NativeMethods.AttrList_destructor(@class);
+                    NativeMethods.AttrList_destructor(obj);
 
-                        NativeMethods.delete((void*)@class);
-                        _ptr = null;
-                    }
+                    NativeMethods.delete(obj);
+                    _ptr = null;
                 }
             }
         }
@@ -499,16 +481,12 @@ namespace SharedBlockModelWrapper
         /// </summary>
         private void DestroyNative()
         {
-            IndexHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            IndexHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    IndexHandle* @class = @this;
-
-                    NativeMethods.dest_Index(@class);
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.dest_Index(obj);
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
 
@@ -561,15 +539,12 @@ namespace SharedBlockModelWrapper
 
         private void DestroyNative()
         {
-            AttrValueListHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            AttrValueListHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    AttrValueListHandle* @class = @this;
-                    NativeMethods.AttrValueList_destructor(@class);
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.AttrValueList_destructor(obj);
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
         
@@ -596,16 +571,13 @@ namespace SharedBlockModelWrapper
             if (d)
             {
                 // Does the same work as DestroyNative, so the two must be kept in step.
-                AttrValueListHandle* @this = _ptr;
-                if ((IntPtr)@this != IntPtr.Zero)
+                AttrValueListHandle* obj = _ptr;
+                if (obj != null)
                 {
-                    {
-                        AttrValueListHandle* @class = @this;
-                        NativeMethods.AttrValueList_destructor(@class);
+                    NativeMethods.AttrValueList_destructor(obj);
 
-                        NativeMethods.delete((void*)@class);
-                        _ptr = null;
-                    }
+                    NativeMethods.delete(obj);
+                    _ptr = null;
                 }
             }
         }
@@ -626,15 +598,12 @@ namespace SharedBlockModelWrapper
         /// </summary>
         private void DestroyNative()
         {
-            IndexIteratorHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            IndexIteratorHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    IndexIteratorHandle* @class = @this;
-                    NativeMethods.IIndex_destructor(@class);
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.IIndex_destructor(obj);
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
 
@@ -663,17 +632,13 @@ namespace SharedBlockModelWrapper
         /// </summary>
         private void DestroyNative()
         {
-            ColumnIndexIteratorHandle* @this = _ptr;
-            if ((IntPtr)@this != IntPtr.Zero)
+            ColumnIndexIteratorHandle* obj = _ptr;
+            if (obj != null)
             {
-                {
-                    ColumnIndexIteratorHandle* @class = @this;
+                NativeMethods.ColumnIIndex_destructor(obj);
 
-                    NativeMethods.ColumnIIndex_destructor(@class);
-
-                    NativeMethods.delete((void*)@class);
-                    _ptr = null;
-                }
+                NativeMethods.delete(obj);
+                _ptr = null;
             }
         }
         
