@@ -4,8 +4,6 @@ using System.Runtime.InteropServices;
 
 namespace SharedBlockModelWrapper
 {
-#pragma warning disable 1634, 1691
-
     public unsafe partial class AttrValue : IDisposable
     {
         internal unsafe AttrValueHandle* _ptr;
@@ -40,7 +38,7 @@ namespace SharedBlockModelWrapper
         {
             // These single-argument forms all pass -1 as the int argument of their two-argument
             // overloads. Changing the default here changes every call that relies on it.
-            return GetString((int)-1);
+            return GetString(-1);
         }
 
         /// <summary>
@@ -54,7 +52,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool EqualTo(AttrValue rhs)
         {
-            return EqualTo(rhs, (int)-1);
+            return EqualTo(rhs, -1);
         }
 
         /// <summary>
@@ -69,7 +67,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool NotEqualTo(AttrValue rhs)
         {
-            return NotEqualTo(rhs, (int)-1);
+            return NotEqualTo(rhs, -1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -81,7 +79,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool GreaterThan(AttrValue rhs)
         {
-            return GreaterThan(rhs, (int)-1);
+            return GreaterThan(rhs, -1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -93,7 +91,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool LessThan(AttrValue rhs)
         {
-            return LessThan(rhs, (int)-1);
+            return LessThan(rhs, -1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -105,7 +103,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool GreaterThanOrEqual(AttrValue rhs)
         {
-            return GreaterThanOrEqual(rhs, (int)-1);
+            return GreaterThanOrEqual(rhs, -1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -117,7 +115,7 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool LessThanOrEqual(AttrValue rhs)
         {
-            return LessThanOrEqual(rhs, (int)-1);
+            return LessThanOrEqual(rhs, -1);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -205,17 +203,17 @@ namespace SharedBlockModelWrapper
 
         public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed)
         {
-            SetNullValue(nullAllowed, (double)0.0);
+            SetNullValue(nullAllowed, 0.0);
         }
 
         public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull)
         {
-            SetNullValue(nullAllowed, dNull, (int)0);
+            SetNullValue(nullAllowed, dNull, 0);
         }
 
         public virtual void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull, int iNull)
         {
-            SetNullValue(nullAllowed, dNull, iNull, (SharedBlockModelManaged.TruePCTrueValue*)0);
+            SetNullValue(nullAllowed, dNull, iNull, null);
         }
 
         public virtual unsafe void SetNullValue(SharedBlockModelManaged.TrueValueType nullAllowed, double dNull, int iNull,
@@ -277,7 +275,7 @@ namespace SharedBlockModelWrapper
         {
             // Both Get overloads pass true as the bool argument. Callers who want the other
             // behaviour must call the two-argument form.
-            return Get(name, (bool)true);
+            return Get(name, true);
         }
 
         /// <summary>
@@ -291,7 +289,7 @@ namespace SharedBlockModelWrapper
 
         public virtual Attr Get(uint n)
         {
-            return Get(n, (bool)true);
+            return Get(n, true);
         }
 
         /// <summary>
@@ -320,7 +318,7 @@ namespace SharedBlockModelWrapper
 
         public virtual void Add(Attr attr)
         {
-            Add(attr, (bool)true);
+            Add(attr, true);
         }
 
         /// <summary>
@@ -427,9 +425,8 @@ namespace SharedBlockModelWrapper
                 uint i = _i;
                 if (i < _attrList.AttributeCount)
                 {
-                    uint i1 = i;
                     _i = i + 1;
-                    _current = _attrList.Get(i1);
+                    _current = _attrList.Get(i);
                     ret = true;
                 }
                 else
@@ -460,7 +457,7 @@ namespace SharedBlockModelWrapper
                 GC.SuppressFinalize(this);
             }
         }
-    };
+    }
 
     public unsafe class Index : IDisposable
     {
@@ -498,15 +495,13 @@ namespace SharedBlockModelWrapper
         [return: MarshalAs(UnmanagedType.U1)]
         internal bool op_Equality(Index rhs)
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal bool op_Inequality(Index rhs)
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
@@ -553,7 +548,7 @@ namespace SharedBlockModelWrapper
         /// </summary>
         public virtual AttrValue Get(Attr attr, Index index)
         {
-            return Get(attr, index, (bool)true);
+            return Get(attr, index, true);
         }
 
         /// <summary>
