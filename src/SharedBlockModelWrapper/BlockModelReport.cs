@@ -7,38 +7,37 @@ namespace SharedBlockModelWrapper
 	{
 		internal unsafe global::BlockModelReport* _ptr;
 		public unsafe BlockModelReport(BlockModelReportParameters @params) {
-			// Raw 24-byte allocation. If BlockModelReport__ throws, m stays false and the finally
-			// block frees it, so nothing leaks.
-			var d = (global::BlockModelReport *) Module1.@new(24ul);
-			bool m = false;
-			global::BlockModelReport * i;
+			// Raw 24-byte allocation. If BlockModelReport__ throws, ownMem stays false and the
+			// finally block frees it, so nothing leaks.
+			var obj = (global::BlockModelReport *) Module1.@new(24ul);
+			bool ownMem = false;
+			global::BlockModelReport * ret;
 			try
 			{
-				if (d != null) {
-					i = Module1.BlockModelReport__(d, @params._ptr);
-					m = true;
+				if (obj != null) {
+					ret = Module1.BlockModelReport__(obj, @params._ptr);
+					ownMem = true;
 				} else
 				{
-					i = null;
-					m = true;
+					ret = null;
+					ownMem = true;
 				}
 			} finally
 			{
-				if (!m)
+				if (!ownMem)
 				{
-					Module1.delete((void*)d);
+					Module1.delete(obj);
 				}
 			}
 			// A failed allocation leaves _ptr null.
-			_ptr = i;
-			return;
+			_ptr = ret;
 		}
 		private unsafe void ReleaseNative()
 		{
 			var ptr = _ptr;
 			if (ptr != null) {
 				Module1.BlockModelReport_destructor(ptr);
-				Module1.delete((void*)ptr);
+				Module1.delete(ptr);
 			}
 		}
 		public unsafe int GenerateReport()
@@ -50,7 +49,7 @@ namespace SharedBlockModelWrapper
 				var ptr = _ptr;
 				if (ptr != null) {
 					Module1.BlockModelReport_destructor(ptr);
-					Module1.delete((void*)ptr);
+					Module1.delete(ptr);
 					// Cleared so that a second Dispose call deletes nothing.
 					_ptr = null;
 				}
