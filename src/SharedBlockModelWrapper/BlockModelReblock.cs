@@ -107,12 +107,11 @@ namespace SharedBlockModelWrapper
         /// </summary>
         public void AddAttribute(string name)
         {
-            string emptyString = "";
             // Shortest form: volume weighting, empty density, average, and 0.0 for both
             // replacement and density replacement. BlockModelReportParameters.AddReportAttribute
             // instead defaults density replacement to -1.
-            AddAttribute(name, BmReportAttributeWeight.WEIGHT_VOLUME, emptyString,
-                BmReportAttributeCalculation.CALCULATION_AVERAGE, 0.0, 0.0, emptyString);
+            AddAttribute(name, BmReportAttributeWeight.WEIGHT_VOLUME, "",
+                BmReportAttributeCalculation.CALCULATION_AVERAGE, 0.0, 0.0, "");
         }
 
         /// <summary>
@@ -120,9 +119,8 @@ namespace SharedBlockModelWrapper
         /// </summary>
         public void AddAttribute(string name, BmReportAttributeWeight weightBy)
         {
-            string emptyString = "";
-            AddAttribute(name, weightBy, emptyString, BmReportAttributeCalculation.CALCULATION_AVERAGE,
-                0.0, 0.0, emptyString);
+            AddAttribute(name, weightBy, "", BmReportAttributeCalculation.CALCULATION_AVERAGE,
+                0.0, 0.0, "");
         }
 
         /// <summary>

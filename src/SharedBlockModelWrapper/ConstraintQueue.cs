@@ -133,16 +133,14 @@ namespace SharedBlockModelWrapper
 
         public void AddDTMConstraint(bool above, string location)
         {
-            string objectId = "";
             // Shorter overloads fill each missing trailing string with an empty string. For
             // example, AddDTMConstraint(true, f) equals AddDTMConstraint(true, f, "", "", "").
-            AddDTMConstraint(above, location, objectId, objectId, objectId);
+            AddDTMConstraint(above, location, "", "", "");
         }
 
         public void AddDTMConstraint(bool above, string location, string idRange)
         {
-            string objectId = "";
-            AddDTMConstraint(above, location, idRange, objectId, objectId);
+            AddDTMConstraint(above, location, idRange, "", "");
         }
 
         public void AddDTMConstraint(bool above, string location, string idRange, string objectId)
@@ -164,16 +162,14 @@ namespace SharedBlockModelWrapper
         /// </summary>
         public void AddSolidConstraint(bool inside, string location)
         {
-            string objectId = "";
             // Same filling rule. AddSolidConstraint(false, f) equals AddSolidConstraint(false, f,
             // "", "", "").
-            AddSolidConstraint(inside, location, objectId, objectId, objectId);
+            AddSolidConstraint(inside, location, "", "", "");
         }
 
         public void AddSolidConstraint(bool inside, string location, string idRange)
         {
-            string objectId = "";
-            AddSolidConstraint(inside, location, idRange, objectId, objectId);
+            AddSolidConstraint(inside, location, idRange, "", "");
         }
 
         public void AddSolidConstraint(bool inside, string location, string idRange, string objectId)
@@ -192,32 +188,26 @@ namespace SharedBlockModelWrapper
         /// </summary>
         public void AddExtendedStringConstraint(bool inside, string location, AxisT axis)
         {
-            string objectId = "";
             // Five empty strings follow axis: idRange, objectId, trisolId, lowBound and the final
             // string.
-            AddExtendedStringConstraint(inside, location, axis, objectId, objectId,
-                objectId, objectId, objectId);
+            AddExtendedStringConstraint(inside, location, axis, "", "", "", "", "");
         }
 
         public void AddExtendedStringConstraint(bool inside, string location, AxisT axis, string idRange)
         {
-            string objectId = "";
-            AddExtendedStringConstraint(inside, location, axis, idRange, objectId,
-                objectId, objectId, objectId);
+            AddExtendedStringConstraint(inside, location, axis, idRange, "", "", "", "");
         }
 
         public void AddExtendedStringConstraint(bool inside, string location, AxisT axis, string idRange,
             string objectId)
         {
-            string objectId2 = "";
-            AddExtendedStringConstraint(inside, location, axis, idRange, objectId, objectId2, objectId2, objectId2);
+            AddExtendedStringConstraint(inside, location, axis, idRange, objectId, "", "", "");
         }
 
         public void AddExtendedStringConstraint(bool inside, string location, AxisT axis, string idRange,
             string objectId, string trisolId)
         {
-            string objectId2 = "";
-            AddExtendedStringConstraint(inside, location, axis, idRange, objectId, trisolId, objectId2, objectId2);
+            AddExtendedStringConstraint(inside, location, axis, idRange, objectId, trisolId, "", "");
         }
 
         public void AddExtendedStringConstraint(bool inside, string location, AxisT axis, string idRange,
