@@ -126,11 +126,12 @@ namespace SharedBlockModelWrapper
 
 
         /// <summary>
-        /// Native memory is freed only when d is true. With d false this method releases nothing.
+        /// Native memory is freed only when disposing is true. With disposing false this method
+        /// releases nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -222,9 +223,9 @@ namespace SharedBlockModelWrapper
             NativeMethods.Attr_SetNullValue(_ptr, (int)nullAllowed, dNull, iNull, pcNull);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 // Does the same work as DestroyNative, so a change to the release steps has to be
                 // made in both places.
@@ -354,9 +355,9 @@ namespace SharedBlockModelWrapper
             return GetEnumerator2();
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 // Does the same work as DestroyNative, so the two must be kept in step.
                 AttrListHandle* obj = _ptr;
@@ -447,7 +448,7 @@ namespace SharedBlockModelWrapper
             /// The iterator holds no native object of its own. Disposing it frees neither the list
             /// nor the Attr last returned.
             /// </summary>
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
             }
 
@@ -504,9 +505,9 @@ namespace SharedBlockModelWrapper
             return false;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -561,9 +562,9 @@ namespace SharedBlockModelWrapper
             return value == null ? null : new AttrValue(value);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 // Does the same work as DestroyNative, so the two must be kept in step.
                 AttrValueListHandle* obj = _ptr;
@@ -602,9 +603,9 @@ namespace SharedBlockModelWrapper
             }
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -638,9 +639,9 @@ namespace SharedBlockModelWrapper
         }
         
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -706,9 +707,9 @@ namespace SharedBlockModelWrapper
             }
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DestroyNative();
             }

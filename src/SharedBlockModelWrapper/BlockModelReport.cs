@@ -44,8 +44,8 @@ namespace SharedBlockModelWrapper
 		{
 			return Module1.GenerateReport(_ptr);
 		}
-		protected virtual unsafe void Dispose([MarshalAs (UnmanagedType.U1)] bool d) {
-			if (d) {
+		protected virtual unsafe void Dispose([MarshalAs (UnmanagedType.U1)] bool disposing) {
+			if (disposing) {
 				var ptr = _ptr;
 				if (ptr != null) {
 					Module1.BlockModelReport_destructor(ptr);

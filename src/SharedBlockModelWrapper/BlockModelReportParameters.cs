@@ -61,9 +61,9 @@ namespace SharedBlockModelWrapper
             _ptr = null;
         }
 
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 DeleteNative();
             }

@@ -115,7 +115,7 @@ namespace SharedBlockModelWrapper
         /// <summary>
         /// Does nothing, because this wrapper does not own the element it points to.
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
         }
 

@@ -29,7 +29,7 @@ namespace SharedBlockModelWrapper
             get { return *(double*)_ptr; }
         }
 
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
         }
 

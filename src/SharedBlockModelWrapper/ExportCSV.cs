@@ -58,8 +58,8 @@ namespace SharedBlockModelWrapper
 		{
 			return Module1.Validate(_ptr);
 		}
-		protected virtual unsafe void Dispose([MarshalAs (UnmanagedType.U1)] bool d) {
-			if (d) {
+		protected virtual unsafe void Dispose([MarshalAs (UnmanagedType.U1)] bool disposing) {
+			if (disposing) {
 				// Only drops the reference. No native delete is made from this class.
 				_ptr = null;
 			}

@@ -89,11 +89,12 @@ namespace SharedBlockModelWrapper
 
         /// <summary>
         /// Only the disposing path releases the proxy, and a call with false does nothing. A
-        /// subclass that overrides this must call base.Dispose(d), or the proxy is never released.
+        /// subclass that overrides this must call base.Dispose(disposing), or the proxy is never
+        /// released.
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
@@ -144,9 +145,9 @@ namespace SharedBlockModelWrapper
         /// Same release rule as SharedGraphicsWindow.Dispose(bool). A subclass override must chain
         /// to this method.
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
@@ -201,9 +202,9 @@ namespace SharedBlockModelWrapper
         /// <summary>
         /// Same release rule as SharedGraphicsWindow.Dispose(bool).
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
@@ -264,9 +265,9 @@ namespace SharedBlockModelWrapper
         /// <summary>
         /// Same release rule as SharedGraphicsWindow.Dispose(bool).
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
@@ -321,9 +322,9 @@ namespace SharedBlockModelWrapper
         /// Same release rule as SharedGraphicsWindow.Dispose(bool). Objects returned by the getters
         /// are separate IDisposable wrappers and are not disposed here.
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
@@ -397,9 +398,9 @@ namespace SharedBlockModelWrapper
         /// <summary>
         /// Same release rule as SharedGraphicsWindow.Dispose(bool).
         /// </summary>
-        protected virtual void Dispose(bool d)
+        protected virtual void Dispose(bool disposing)
         {
-            if (d)
+            if (disposing)
             {
                 ReleaseProxy();
             }
